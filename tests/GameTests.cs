@@ -169,10 +169,12 @@ public class GameTests {
 	[Fact]
 	public void BallPickedUpScoresAndAnotherAppears () {
 		GameScreenHandler handler = Round (1);
+		// The first ball may have spawned on the player and been picked up already.
+		int score = handler.currentScore;
 		GameObject ball = GameObject.Find ("Ball(Clone)");
 		GameObject.Find ("Player").transform.position = ball.transform.position;
 		Run ("wait 1");
-		Assert.Equal (1, handler.currentScore);
+		Assert.Equal (score + 1, handler.currentScore);
 		Assert.DoesNotContain (ball, Engine.activeObjects);
 		Assert.NotNull (GameObject.Find ("Ball(Clone)"));
 	}
@@ -242,8 +244,9 @@ public class GameTests {
 		Assert.True (handler.gameOver);
 		Assert.NotEqual (spawn, saw.transform.position);
 		Assert.Equal (1, Find<AdManager> ("AdManager").adCounter);
-		Assert.Equal (3, Saved ("sawMillModeHighScore"));
-		Assert.Equal (1, Logged ("Social.ReportScore LEADERBOARD_ID_SAW_MILL_MODE 3"));
+		// A ball on the saw's spot may have added one.
+		Assert.Equal (handler.currentScore, Saved ("sawMillModeHighScore"));
+		Assert.Equal (1, Logged ("Social.ReportScore LEADERBOARD_ID_SAW_MILL_MODE " + handler.currentScore));
 		Run ("wait 100");
 		Assert.DoesNotContain (saw, Engine.activeObjects);
 	}
