@@ -119,6 +119,8 @@ public static class Scenes {
 		ControllTypeHandler controllType = settingsMenu.AddComponent<ControllTypeHandler> ();
 		controllType.defaultControllCheckBox = Make ("DefaultControllToggle", 0, 0, settingsMenu).AddComponent<Toggle> ();
 		controllType.alternativeControllCheckBox = Make ("AlternativeControllToggle", 0, 0, settingsMenu).AddComponent<Toggle> ();
+		controllType.defaultControllCheckBox.onValueChanged = controllType.DefaultCheckBoxChanged;
+		controllType.alternativeControllCheckBox.onValueChanged = controllType.AlternativeCheckBoxChanged;
 
 		GameObject pauseMenu = handler.pauseMenu = Make ("PauseMenu");
 		handler.pauseMenuMusicEnabled_btn = MakeButton ("PauseMusicButton", pauseMenu);

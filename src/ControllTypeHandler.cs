@@ -40,17 +40,17 @@ public class ControllTypeHandler : MonoBehaviour {
 
     public void DefaultCheckBoxChanged()
     {
-        controllType = 0;
-        // Unchecking the other box is what keeps exactly one option on.
-        alternativeControllCheckBox.isOn = false;
+        controllType = defaultControllCheckBox.isOn ? 0 : 1;
+        // Setting the other box to the opposite is what keeps exactly one option on.
+        alternativeControllCheckBox.isOn = !defaultControllCheckBox.isOn;
 
         dataHandler.saveIntegerData("controllType", controllType);
     }
 
     public void AlternativeCheckBoxChanged()
     {
-        controllType = 1;
-        defaultControllCheckBox.isOn = false;
+        controllType = alternativeControllCheckBox.isOn ? 1 : 0;
+        defaultControllCheckBox.isOn = !alternativeControllCheckBox.isOn;
 
         dataHandler.saveIntegerData("controllType", controllType);
     }

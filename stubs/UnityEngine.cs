@@ -449,7 +449,28 @@ namespace UnityEngine.UI {
 	}
 
 	public class Toggle : Behaviour {
-		public bool isOn;
+		/// <summary>
+		/// The handler the scene hangs on the toggle; like the engine's, it runs on every change of isOn.
+		/// </summary>
+		public System.Action onValueChanged;
+		bool on;
+
+		public bool isOn {
+			get { return on; }
+			set {
+				if (on != value) {
+					on = value;
+					onValueChanged?.Invoke ();
+				}
+			}
+		}
+
+		/// <summary>
+		/// A tap: it flips the toggle.
+		/// </summary>
+		public void Click () {
+			isOn = !isOn;
+		}
 	}
 }
 

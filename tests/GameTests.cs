@@ -355,7 +355,7 @@ public class GameTests {
 	[Fact]
 	public void SettingsStoreTheControlTypeAndTheSoundButtonsFollow () {
 		Round (1);
-		Run ("GameScreenHandler.SettingsBtnClick", "SettingsMenu.DefaultCheckBoxChanged");
+		Run ("GameScreenHandler.SettingsBtnClick", "DefaultControllToggle.Click");
 		Assert.Equal (0, Saved ("controllType"));
 		Assert.False (Find<Toggle> ("AlternativeControllToggle").isOn);
 		Run ("GameScreenHandler.SfxEnabledBtnCLick", "GameScreenHandler.ExitSettingsBtnClick");
@@ -370,7 +370,7 @@ public class GameTests {
 		Assert.False (handler.AlternativeDpadLeft.activeSelf || handler.AlternativeDpadRight.activeSelf);
 		Run ("GameScreenHandler.SettingsBtnClick", "wait 1");
 		Assert.True (Find<Toggle> ("DefaultControllToggle").isOn);
-		Run ("SettingsMenu.AlternativeCheckBoxChanged");
+		Run ("AlternativeControllToggle.Click");
 		Assert.Equal (1, Saved ("controllType"));
 		Assert.False (Find<Toggle> ("DefaultControllToggle").isOn);
 	}
