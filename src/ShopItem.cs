@@ -33,7 +33,7 @@ public class ShopItem : MonoBehaviour {
         // itemIndex 3 gives "Character3", loaded from Resources/Characters/Character3.
         itemName = "Character" + itemIndex;
 
-        itemImage = Resources.Load<Sprite>("Characters/" + itemName.ToString());
+        itemImage = Resources.Load<Sprite>("Characters/" + itemName);
 
         itemLockedImage = Resources.Load<Sprite>("ItemLockedImage");
 

@@ -42,7 +42,7 @@ public class WallGenerator : MonoBehaviour {
 		// Speed goes on the prefab so the new copy inherits it.
 		WallStrip.GetComponent<WallStripController>().moveSpeed = moveSpeed;
 		// This position is replaced in the strip's Start.
-		GameObject TempWall = Instantiate (WallStrip, new Vector2(100f,100f), Quaternion.identity) as GameObject;
+		Instantiate (WallStrip, new Vector2(100f,100f), Quaternion.identity);
 
 	}
 }
